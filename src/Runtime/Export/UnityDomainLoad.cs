@@ -24,8 +24,7 @@ namespace UnityEngine
         public static void CreateDomain()
         {
             Console.WriteLine("UnityDomainLoad - Begin Creating Domain");
-            AppDomain appDomain = null;
-            appDomain = AppDomain.CreateDomain("UnityRuntime");
+            AppDomain appDomain = AppDomain.CreateDomain("UnityRuntime");
             if (appDomain != null)
             {
                 Console.WriteLine("UnityDomainLoad - Creating domain succeeded");
